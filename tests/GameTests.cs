@@ -63,6 +63,7 @@ namespace Game.Tests
             Assert.Contains($"Ship: trigger {new[] { "Left", "Straight", "Right" }[safe.slot]}\n", turned);
             Assert.Contains("Ship: play once turn\n", turned);
             Assert.DoesNotContain("Turn: ", turned);
+            Assert.DoesNotContain("Ship: trigger", Play(Slots[safe.slot]));
             string next = Play("", 0.5f);
             Assert.Contains("- Turn Buttons/Left/Choice(Clone)\n", next);
             Assert.Contains("Canvas/Voyage State/Turn: \"2\"\n", next);
@@ -91,7 +92,11 @@ namespace Game.Tests
             string waiting = Play("", 4);
             Assert.Contains("Canvas/Voyage State/Time: \"6\"\n", waiting);
             Assert.DoesNotContain("Ship: trigger", waiting);
-            Assert.Matches("Ship: trigger (Left|Straight|Right|Crash)\n", Play("", 6));
+            Play("", 5.5f);
+            Pick(true);
+            Assert.DoesNotContain("Ship: trigger", Play("", 0.35f));
+            Assert.Contains("Turn: \"2\"\n", Play("", 0.5f));
+            Assert.Matches("Ship: trigger (Left|Straight|Right|Crash)\n", Play("", 10.1f));
         }
 
         [Fact]

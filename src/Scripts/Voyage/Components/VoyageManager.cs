@@ -88,6 +88,11 @@ namespace Game.Voyage.Components
         
         private void HandleSelectOption(Option option)
         {
+            if (_currentTurn == null)
+            {
+                return;
+            }
+
             if (option.WillCollide)
             {
                 ship.Crash();
@@ -96,6 +101,7 @@ namespace Game.Voyage.Components
             }
 
             TurnShip(option);
+            _currentTurn = null;
             StartCoroutine(NextTurn());
         }
 
