@@ -136,10 +136,3 @@ namespace UnityEngine.Events
         }
     }
 }
-
-namespace UnityEngine.Serialization
-{
-    internal static class Namespace
-    {
-    }
-}

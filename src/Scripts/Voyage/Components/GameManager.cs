@@ -1,5 +1,3 @@
-using Game.Voyage.Scriptable;
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
